@@ -129,14 +129,14 @@ namespace liuliang.Domain
           {
             // Reported before rolling back; the outer catch handles failures in the request,
             // parsing or opening the connection, where nothing has been written.
-            addtext(ex.ToString(), ThreadToolkit.MsgType.error);
+            addtext(ex.ToString(), ThreadToolkit.MsgType.error, 0);
             trans.Rollback();
           }
         }
       }
       catch (Exception ex)
       {
-        addtext(ex.ToString(), ThreadToolkit.MsgType.error);
+        addtext(ex.ToString(), ThreadToolkit.MsgType.error, 0);
       }
     }
 
