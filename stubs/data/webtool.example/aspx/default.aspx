@@ -1,0 +1,1 @@
+<html><body><script>document.write(window.external.getWinFormData("TbItemList"));</script></body></html>
