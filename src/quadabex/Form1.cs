@@ -1383,8 +1383,7 @@ TbItem.Pic,
 	
             ";
 
-            // The shop id placed in the SQL is always "1", regardless of ShopId.
-            string result = Utility.DataTableToJson(SqlUtil.ExcuteData(tbitem.Replace("__shopid__", "1")), true).ToString();
+            string result = Utility.DataTableToJson(SqlUtil.ExcuteData(tbitem.Replace("__shopid__", ShopId.ToString())), true).ToString();
             return result;
         }
 
