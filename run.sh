@@ -2,6 +2,7 @@
 # ./run.sh build   builds the program, the stand-ins under stubs/ and the tests
 # ./run.sh test    builds, then runs every test under a virtual display
 # ./run.sh start   builds, then starts the program with the stand-ins (stubs/data answers)
+# ./run.sh with COMMAND...   builds, then runs COMMAND with the stand-ins, as start runs the program
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
 cd "$here"
@@ -24,7 +25,9 @@ case "${1:-}" in
   test)
     build
     xvfb-run -a -s "-screen 0 1366x768x24" dotnet test -nologo --no-build tests/liuliang.Tests ;;
-  start)
+  start) "$0" with mono bin/liuliang.exe ;;
+  with)
+    shift
     build
     mkdir -p bin/data
     export STUB_COOKIE_FILE="${STUB_COOKIE_FILE:-$here/bin/data/cookies.txt}"
@@ -34,6 +37,6 @@ case "${1:-}" in
     server=$!
     trap 'kill $server 2>/dev/null' EXIT
     until grep -q listening bin/data/server.log; do sleep 0.2; done
-    http_proxy="http://127.0.0.1:$port" mono bin/liuliang.exe ;;
-  *) sed -n '2,4p' "$0"; exit 2 ;;
+    http_proxy="http://127.0.0.1:$port" "$@" ;;
+  *) sed -n '2,5p' "$0"; exit 2 ;;
 esac
