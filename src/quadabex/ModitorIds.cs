@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using quadabex.Util;
-using liuliang.Domain;
 
 
 namespace quadabex
@@ -29,7 +28,7 @@ namespace quadabex
         {
             this.shopId = shopId;
             this.InitializeComponent();
-            this.Text = "设置门店下商品：" + shopName;
+            this.Text += "：" + shopName;
             this.itemIds1.SetNum(1);
             this.itemIds2.SetNum(2);
             this.itemIds3.SetNum(3);
