@@ -47,11 +47,16 @@ namespace liuliang.Domain
 
         public CookieContainer allCookie { get; set; }
 
+        /// <summary>
+        /// 每页宝贝数：淘宝、天猫、手机
+        /// </summary>
+        private const int TaobaoPageSize = 44, TmallPageSize = 60, MobilePageSize = 20;
+
         protected override void Run()
         {
             try
             {
-                int pageSize = SearchWay == 0 ? 44 : (SearchWay == 1 ? 60 : 20);
+                int pageSize = SearchWay == 0 ? TaobaoPageSize : (SearchWay == 1 ? TmallPageSize : MobilePageSize);
                 for (int page = 1; page <= TotalPage; page++)
                 {
                     if (IsStop) return;
@@ -80,7 +85,7 @@ namespace liuliang.Domain
         /// </summary>
         private List<KeyValuePair<string, string>> Taobao(int page)
         {
-            string url = string.Format("http://s.taobao.com/search?q={0}&sort={1}&s={2}", HttpUtility.UrlEncode(KeyWord), Sort, (page - 1) * 44);
+            string url = string.Format("http://s.taobao.com/search?q={0}&sort={1}&s={2}", HttpUtility.UrlEncode(KeyWord), Sort, (page - 1) * TaobaoPageSize);
             string html = HttpUtil.HttpGetUtf8(url, allCookie);
             int start = html.IndexOf("g_page_config = ");
             if (start < 0)
@@ -103,7 +108,7 @@ namespace liuliang.Domain
         /// </summary>
         private List<KeyValuePair<string, string>> Tmall(int page)
         {
-            string url = string.Format("http://list.tmall.com/search_product.htm?q={0}&sort={1}&s={2}", HttpUtility.UrlEncode(KeyWord, HttpUtil.GBK), Sort, (page - 1) * 60);
+            string url = string.Format("http://list.tmall.com/search_product.htm?q={0}&sort={1}&s={2}", HttpUtility.UrlEncode(KeyWord, HttpUtil.GBK), Sort, (page - 1) * TmallPageSize);
             HtmlDocument doc = new HtmlDocument();
             doc.LoadHtml(HttpUtil.HttpGetGbk(url, allCookie));
             var list = new List<KeyValuePair<string, string>>();
@@ -124,7 +129,7 @@ namespace liuliang.Domain
         /// </summary>
         private List<KeyValuePair<string, string>> Mobile(int page)
         {
-            string url = string.Format("http://s.m.taobao.com/search?q={0}&m=api4h5&n=20&page={1}", HttpUtility.UrlEncode(KeyWord), page);
+            string url = string.Format("http://s.m.taobao.com/search?q={0}&m=api4h5&n={1}&page={2}", HttpUtility.UrlEncode(KeyWord), MobilePageSize, page);
             JToken items = JObject.Parse(HttpUtil.HttpGetUtf8(url, allCookie))["listItem"];
             var list = new List<KeyValuePair<string, string>>();
             if (items != null)
