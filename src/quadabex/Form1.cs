@@ -43,9 +43,9 @@ namespace quadabex
             InitializeComponent();
 
             // ObjectForScripting needs the class to be COM-visible, as the attribute above makes
-            // it. Page script reaches public members such as getWinFormData through
-            // window.external.
-            webBrowser1.ObjectForScripting = this;
+            // it. Only the data-browse page in webBrowser2 reaches public members such as
+            // getWinFormData through window.external; the sign-in browser shows outside pages and
+            // gets no scripting object.
             webBrowser2.ObjectForScripting = this;
             webBrowser100.ScriptErrorsSuppressed = true;
             resetHeight();

@@ -23,6 +23,8 @@ namespace liuliang.Tests
                 Host.WaitFor(() => host.Run(() => Host.Field<Button>(form, "btnStart").Enabled));
 
                 Assert.Equal("获得授权成功，点击“开始采集”按钮开始采集", host.Run(() => Host.Field<Label>(form, "lb_msg").Text));
+                // the sign-in browser's pages get no scripting object
+                Assert.Null(host.Run(() => Host.Field<WebBrowser>(form, "webBrowser1").ObjectForScripting));
                 var cookies = Host.Field<CookieContainer>(form, "allCookie").GetCookies(new Uri("http://liuliang.taobao.com/"));
                 Assert.StartsWith("stubliuliangtaobaocom", cookies[0].Name);
             }
