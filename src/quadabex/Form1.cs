@@ -659,15 +659,15 @@ namespace quadabex
             }
 
             // The inner join keeps only keywords that appear in both the traffic table and the
-            // deal table for the range. The outer where filters after the limit, so the focus
-            // filter applies only to the page already cut.
+            // deal table for the range. The focus filter runs before the limit, so asking for
+            // focused keywords gives full pages of them.
             string sql = @"
 select * from (
     select 
     	--关键词
     	a.keyword,
 --是否关注
-(select isfocus from tblFocusOnKeyWords where keyword=a.keyword and dataType=__table3__) as isfocus,
+(select isfocus from tblFocusOnKeyWords where keyword=a.keyword and dataType=__table3__ and itemId=__ItemId__) as isfocus,
     	--引入访客数
     	a.iuv,
     	--点击量
@@ -697,9 +697,9 @@ select * from (
         where  theday BETWEEN '__beginTime__' AND date('__endTime__',(1)||' day') and  ItemId=__ItemId__
         group by  keyword  order by roc desc,alipayNum desc,num desc
     )b 
-    on a.keyword=b.keyword __orderby__
+    on a.keyword=b.keyword where __where__ __orderby__
     limit __minSize__,__maxSize__
-) where __where__
+)
 ";
             // objs[2] is the page size and defaults to 15; objs[3] is the 1-based page number and
             // defaults to 1.
@@ -761,7 +761,7 @@ select * from (
 select count(1) as cou from (
                 select 
 --是否关注
-(select isfocus from tblFocusOnKeyWords where keyword=a.keyword and dataType=__table3__) as isfocus,*
+(select isfocus from tblFocusOnKeyWords where keyword=a.keyword and dataType=__table3__ and itemId=__ItemId__) as isfocus,*
                 from ( 
                     select 
                         keyword

@@ -130,6 +130,12 @@ namespace liuliang.Tests
         [Fact]
         public void FocusedKeywordsAndNotesAreWritten()
         {
+            // a focus belongs to its own item, and only focused rows fill the page
+            host.Run(() => form.getWinFormData("AddKeywordsAttention", "pc", "102", HttpUtility.UrlEncode("连衣裙"), "1"));
+            host.Run(() => form.getWinFormData("AddKeywordsAttention", "pc", "101", HttpUtility.UrlEncode("裙子"), "1"));
+            Assert.Equal(new[] { "裙子,1" }, Rows(Ask("deal_guide_top_data", "pc", 101, 1, 1, Begin, End, "iuv desc", "1"), "keyword", "isfocus"));
+            Assert.Equal("1", (string)Ask("deal_guide_top_data_count", "pc", 101, Begin, End, "1")[0]["cou"]);
+
             string keywords = HttpUtility.UrlEncode("连衣裙▣裙子");
             host.Run(() => form.getWinFormData("AddKeywordsAttention", "pc", "101", keywords, "1"));
             Assert.Equal(new[] { "连衣裙,1", "裙子,1" }, Rows(Ask("deal_guide_top_data", "pc", 101, 15, 1, Begin, End, "iuv desc", "1"), "keyword", "isfocus"));
@@ -138,8 +144,8 @@ namespace liuliang.Tests
             Assert.Empty(Ask("deal_guide_top_data", "pc", 101, 15, 1, Begin, End, "", "1"));
 
             string id = (string)Ask("Listdata1", "pc", 101, "连衣裙", Begin, End)[1]["id"];
-            Assert.Equal("1", host.Run(() => form.getWinFormData("Listdata1save", id, HttpUtility.UrlEncode("改了主图"))));
-            Assert.Equal(new[] { "", "改了主图" }, Rows(Ask("Listdata1", "pc", 101, "连衣裙", Begin, End), "des"));
+            Assert.Equal("1", host.Run(() => form.getWinFormData("Listdata1save", id, HttpUtility.UrlEncode("改了\"主图\"\n\\"))));
+            Assert.Equal(new[] { "", "改了\"主图\"\n\\" }, Rows(Ask("Listdata1", "pc", 101, "连衣裙", Begin, End), "des"));
         }
 
         [Fact]

@@ -1,11 +1,12 @@
 using System;
 using System.Text;
 using System.Data;
+using Newtonsoft.Json;
 
 namespace quadabex.Util
 {
    /// <summary>
-   /// Builds JSON text by hand from DataTable rows; every value is written as a string.
+   /// Builds JSON text from DataTable rows; every value is written as an escaped string.
    /// </summary>
    public static class Utility
         {
@@ -59,9 +60,10 @@ namespace quadabex.Util
                                 {
                                     colval = colval.Replace("\n", "<br />");
                                 }
-                                // Names and values are not escaped, so a quote or backslash in a
-                                // value yields invalid JSON; DBNull prints as an empty string.
-                                JsonString.Append("\"" + colname + "\":\"" + colval + "\",");
+                                // Names and values are escaped as JSON strings, so quotes,
+                                // backslashes and line breaks stay valid; DBNull prints as an
+                                // empty string.
+                                JsonString.Append(JsonConvert.ToString(colname) + ":" + JsonConvert.ToString(colval) + ",");
                             }
                             if (iscolumn)
                             {
