@@ -19,6 +19,15 @@ namespace liuliang.Tests
         }
 
         [Fact]
+        public void OlderSqlHelperGivesEmptyTextForNoRow()
+        {
+            using (new Host())
+            {
+                Assert.Equal("", winClass_panbb.ExecuteScalar("select id from shop where id=0"));
+            }
+        }
+
+        [Fact]
         public void DatabaseCannotBeReadWithoutThePassword()
         {
             using (new Host())

@@ -272,8 +272,10 @@ CREATE TABLE [tblFocusOnKeyWords] ([id] integer NOT NULL PRIMARY KEY AUTOINCREME
 , [keyword] varchar(255) NULL, [isfocus] int NULL, [addTime] datetime NULL, [itemId] int NULL, [dataType] int NULL, [qqqqq] bigint NULL);
 insert into shop(shopName) values('默认门店')
 ";
-                    // The command is not disposed here; the using around the connection closes it.
-                    new SQLiteCommand(q1, conn).ExecuteNonQuery();
+                    using (var c = new SQLiteCommand(q1, conn))
+                    {
+                        c.ExecuteNonQuery();
+                    }
                 }
             }
         }

@@ -282,7 +282,10 @@ insert into shop(shopName) values('默认门店')
                     // SQLite runs the statements in the batch one after another. If one fails, the
                     // statements before it stay applied, because there is no enclosing
                     // transaction.
-                    new SQLiteCommand(cmdText, conn).ExecuteNonQuery();
+                    using (SQLiteCommand cmd = new SQLiteCommand(cmdText, conn))
+                    {
+                        cmd.ExecuteNonQuery();
+                    }
                 }
             }
         }
@@ -403,7 +406,8 @@ insert into shop(shopName) values('默认门店')
                         cmd.Parameters.AddWithValue("@p" + i, ps[i]);
                     }
                     conn.Open();
-                    result = cmd.ExecuteScalar().ToString();
+                    // Convert.ToString turns a null (no row) or DBNull result into an empty string.
+                    result = Convert.ToString(cmd.ExecuteScalar());
                 }
             }
             return result;
