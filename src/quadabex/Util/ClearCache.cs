@@ -36,7 +36,9 @@ namespace quadabex.Util
             p.StartInfo.CreateNoWindow = true;          //不显示程序窗口
 
             // The method returns right after sending the command; it does not wait for cmd to
-            // finish.
+            // finish. The process and its pipes are released once cmd has exited.
+            p.EnableRaisingEvents = true;
+            p.Exited += (sender, e) => p.Dispose();
             p.Start();//启动程序   
 
             //向cmd窗口发送输入信息

@@ -48,9 +48,10 @@ namespace quadabex.Util
                 // A 60-second timeout; the GET helpers leave the default.
                 req.Timeout = 60000;
                 //发送数据创建提交流
-                Stream reqStream = req.GetRequestStream();
-                reqStream.Write(postData, 0, postData.Length);
-                reqStream.Close();
+                using (Stream reqStream = req.GetRequestStream())
+                {
+                    reqStream.Write(postData, 0, postData.Length);
+                }
                 rsp = (HttpWebResponse)req.GetResponse();
                 //获取提交响应流
                  using(StreamReader reader = new StreamReader(rsp.GetResponseStream(), e))//获取服务器返回的字符流
