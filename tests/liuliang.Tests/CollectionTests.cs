@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Net;
 using System.Windows.Forms;
+using liuliang.Domain;
 using quadabex;
 using quadabex.Util;
 using Xunit;
@@ -58,6 +61,7 @@ namespace liuliang.Tests
             string order = string.Format("liuliang.taobao.com/rest/order/detail?page={{0}}&pageSize=50&day={0:yyyy-MM-dd}&id=1", day);
             host.Serve(string.Format(order, 1), Orders(60, Order(9001, 101, 102)));
             host.Serve(string.Format(order, 2), Orders(60, Order(9002, 103)));
+            host.Serve(string.Format("liuliang.taobao.com/rest/wireless/order?page=1&pageSize=50&day={0:yyyy-MM-dd}&id=2", day), Orders(60, Order(9003, 104)));
             host.Serve("liuliang.taobao.com/rest/wSearch/top", "{\"elevenCode\":0,\"res\":{\"guide\":[{\"keyWord\":\"裙\",\"iuv\":7,\"impression\":70,\"click\":9}]," +
                 "\"deal\":[{\"keyWord\":\"裙\",\"roc\":\"3.5%\",\"alipayNum\":1,\"num\":2}]}}");
             host.Serve("liuliang.taobao.com/rest/wSearch/getInfo", "{\"elevenCode\":0,\"res\":{\"title\":\"连衣裙\",\"imageLink\":\"p.jpg\"," +
@@ -71,7 +75,8 @@ namespace liuliang.Tests
             Assert.Equal("1,11,111", SqlUtil.ExecuteScalar("select group_concat(srcId) from Src_info where theDate=@p0", day));
             Assert.Equal("1,2,3", SqlUtil.ExecuteScalar("select group_concat(srcLevel) from Src_info_mobile where theDate=@p0", day));
             Assert.Equal("9001:21.0:2,9002:10.5:1", SqlUtil.ExecuteScalar("select group_concat(orderId||':'||tradeAmt||':'||alipayNum) from order_info where thedate=@p0 and srcId=1", day));
-            Assert.Equal(3, SqlUtil.ExecuteInt("select count(*) from order_detail"));
+            Assert.Equal("9003:1", SqlUtil.ExecuteScalar("select group_concat(orderId||':'||isMobile) from order_info where thedate=@p0 and srcId=2", day));
+            Assert.Equal(4, SqlUtil.ExecuteInt("select count(*) from order_detail"));
             Assert.Equal("裙:7:70:9", SqlUtil.ExecuteScalar("select group_concat(keyWord||':'||iuv||':'||impression||':'||click) from guide_top_pc where theday=@p0", day.AddDays(-1)));
             Assert.Equal(1, SqlUtil.ExecuteInt("select count(*) from guide_top_mobile where theday=@p0", day));
             Assert.Equal("3.5", SqlUtil.ExecuteScalar("select roc from deal_top_pc where theday=@p0", day));
@@ -90,6 +95,23 @@ namespace liuliang.Tests
             Assert.Equal(4, host.Run(() => Host.Field<ProgressBar>(form, "progressBar1").Maximum));
             host.Run(() => Host.Field<TabControl>(form, "tabControl1").SelectedIndex = 2);
             Assert.StartsWith("最新数据日期：" + day.ToString("yyyy-MM-dd"), host.Run(() => Host.Field<Label>(form, "lbLastDate").Text));
+        }
+
+        [Fact]
+        public void ReloadedOrdersReplaceTheSourcesOwnAndABadPageIsReported()
+        {
+            var log = new List<string>();
+            string order = string.Format("liuliang.taobao.com/rest/order/detail?page={{0}}&pageSize=50&day={0:yyyy-MM-dd}&id=1", day);
+            host.Serve(string.Format(order, 1), Orders(60, Order(9001, 101, 102)));
+            host.Serve(string.Format(order, 2), Orders(60, Order(9002, 103)));
+            SrcOrderInfo.LoadData(false, day, 1, "1", 1, 1, new CookieContainer(), (m, t, n) => log.Add(m));
+            host.Serve(string.Format(order, 1), Orders(60, Order(9001, 101)));
+            host.Serve(string.Format(order, 2), "<html>系统繁忙</html>");
+            SrcOrderInfo.LoadData(false, day, 1, "1", 1, 1, new CookieContainer(), (m, t, n) => log.Add(m));
+
+            Assert.Equal("9001", SqlUtil.ExecuteScalar("select group_concat(orderId) from order_info"));
+            Assert.Equal("101", SqlUtil.ExecuteScalar("select group_concat(auctionId) from order_detail"));
+            Assert.Contains(log, m => m.Contains("JsonReaderException"));
         }
 
         [Fact]

@@ -29,7 +29,7 @@ namespace liuliang.Domain
 
         /// <summary>
         /// Loads one page of up to 50 orders for day s and then recurses for the next page. Only
-        /// page 1 clears the day's earlier rows.
+        /// page 1 clears the day's earlier rows of this source.
         /// </summary>
         public static void LoadData(bool mobile,
             DateTime s,int shop,
@@ -45,122 +45,134 @@ namespace liuliang.Domain
                 , s.ToString("yyyy-MM-dd"), src, page);
 
             string str_ret = "";
-            try
+            // 请求或解析失败时等待后整页重试一次，重试也失败时异常抛给调用方
+            for (int retry = 0; ; retry++)
             {
-                str_ret = quadabex.Util.HttpUtil.HttpGet(str_url, allCookie);
+                try
+                {
+                    str_ret = quadabex.Util.HttpUtil.HttpGet(str_url, allCookie);
 
-                // An empty response writes nothing, not even the delete, so the day's earlier rows
-                // stay.
-                if (string.IsNullOrEmpty(str_ret))
-                {
-                    addtext(string.Format("【数据抓取出错】时间{0}", s.ToString("yyyy-MM-dd")), MsgType.error, 0);
-                }
-                else
-                {
-                    SrcOrderInfo info = JsonConvert.DeserializeObject<SrcOrderInfo>(str_ret);
-                    using (var conn = SqlUtil.GetConn())
+                    // An empty response writes nothing, not even the delete, so the day's earlier rows
+                    // stay.
+                    if (string.IsNullOrEmpty(str_ret))
                     {
-                        conn.Open();
-                        var xa = conn.BeginTransaction();
-                        try
+                        addtext(string.Format("【数据抓取出错】时间{0}", s.ToString("yyyy-MM-dd")), MsgType.error, 0);
+                    }
+                    else
+                    {
+                        SrcOrderInfo info = JsonConvert.DeserializeObject<SrcOrderInfo>(str_ret);
+                        using (var conn = SqlUtil.GetConn())
                         {
-                            // This delete shares page 1's transaction, so if page 1 fails the old
-                            // rows survive. It matches on shop and date only, so it also removes
-                            // rows of other sources and of the other mobile flag.
-                            if (page == 1)
+                            conn.Open();
+                            var xa = conn.BeginTransaction();
+                            try
                             {
-                                SqlUtil.ExecuteNonQuery(conn, xa,
-                                    "delete from order_info where shop_id=@p0 AND thedate=@p1",
-                                    shop, s);
-
-                            }
-
-
-                            foreach (var item in info.res)
-                            {
-                                var xb=xa;
-                                string sql = @"INSERT INTO [order_info]([orderId]
-		,[thedate]
-		,[srcId]
-		,[srcLevel]
-		,[tradeAmt]
-		,[alipayNum]
-		,[shop_id],isMobile)
-	VALUES(@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7)";
-                                using (var c = new System.Data.SQLite.SQLiteCommand(sql, conn, xb))
+                                // This delete shares page 1's transaction, so if page 1 fails the old
+                                // rows survive. It matches this shop, date, source and mobile flag
+                                // only; the schema's ON DELETE CASCADE takes their order lines.
+                                if (page == 1)
                                 {
-                                    c.Parameters.AddWithValue("@p0", item.orderId);
-                                    c.Parameters.AddWithValue("@p1", s);
-                                    c.Parameters.AddWithValue("@p2", src);
-                                    c.Parameters.AddWithValue("@p3", src_leval);
+                                    SqlUtil.ExecuteNonQuery(conn, xa,
+                                        "delete from order_info where shop_id=@p0 AND thedate=@p1 AND srcId=@p2 AND isMobile=@p3",
+                                        shop, s, src, mobile ? 1 : 0);
 
-                                    // The order row stores the totals of its item lines. For
-                                    // example, lines of 30.5 and 19.5 give 50.
-                                    c.Parameters.AddWithValue("@p4", item.children.Sum(m=>m.tradeAmt));
-                                    c.Parameters.AddWithValue("@p5", item.children.Sum(m => m.alipayNum));
-                                    c.Parameters.AddWithValue("@p6", shop);
-                                    c.Parameters.AddWithValue("@p7", mobile ? 1 : 0);
-
-                                    c.ExecuteNonQuery();
                                 }
-                                foreach (var item2 in item.children)
+
+
+                                foreach (var item in info.res)
                                 {
-                                    var x_d = xa;
-                                    string sql2 = @"INSERT INTO [order_detail]
-		([orderId]
-		,[auctionId]
-		,[itemTitle]
-		,[tradeAmt]
-		,[alipayNum]
-		,[tradeTime]
-		,[picUrl]
-		,[itemUrl])
-	VALUES(@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7)";
-
-                                    using (var c = new System.Data.SQLite.SQLiteCommand(sql2, conn, x_d))
+                                    var xb=xa;
+                                    string sql = @"INSERT INTO [order_info]([orderId]
+    		,[thedate]
+    		,[srcId]
+    		,[srcLevel]
+    		,[tradeAmt]
+    		,[alipayNum]
+    		,[shop_id],isMobile)
+    	VALUES(@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7)";
+                                    using (var c = new System.Data.SQLite.SQLiteCommand(sql, conn, xb))
                                     {
-                                        c.Parameters.AddWithValue("@p0", item2.orderId);
-                                        c.Parameters.AddWithValue("@p1", item2.auctionId);
+                                        c.Parameters.AddWithValue("@p0", item.orderId);
+                                        c.Parameters.AddWithValue("@p1", s);
+                                        c.Parameters.AddWithValue("@p2", src);
+                                        c.Parameters.AddWithValue("@p3", src_leval);
 
-                                        c.Parameters.AddWithValue("@p2", item2.itemTitle);
-                                        c.Parameters.AddWithValue("@p3", item2.tradeAmt);
-                                        c.Parameters.AddWithValue("@p4", item2.alipayNum);
-                                        c.Parameters.AddWithValue("@p5", item2.tradeTime);
-                                        c.Parameters.AddWithValue("@p6", item2.picUrl);
-                                        c.Parameters.AddWithValue("@p7", item2.itemUrl);
+                                        // The order row stores the totals of its item lines. For
+                                        // example, lines of 30.5 and 19.5 give 50.
+                                        c.Parameters.AddWithValue("@p4", item.children.Sum(m=>m.tradeAmt));
+                                        c.Parameters.AddWithValue("@p5", item.children.Sum(m => m.alipayNum));
+                                        c.Parameters.AddWithValue("@p6", shop);
+                                        c.Parameters.AddWithValue("@p7", mobile ? 1 : 0);
 
                                         c.ExecuteNonQuery();
                                     }
+                                    foreach (var item2 in item.children)
+                                    {
+                                        var x_d = xa;
+                                        string sql2 = @"INSERT INTO [order_detail]
+    		([orderId]
+    		,[auctionId]
+    		,[itemTitle]
+    		,[tradeAmt]
+    		,[alipayNum]
+    		,[tradeTime]
+    		,[picUrl]
+    		,[itemUrl])
+    	VALUES(@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7)";
+
+                                        using (var c = new System.Data.SQLite.SQLiteCommand(sql2, conn, x_d))
+                                        {
+                                            c.Parameters.AddWithValue("@p0", item2.orderId);
+                                            c.Parameters.AddWithValue("@p1", item2.auctionId);
+
+                                            c.Parameters.AddWithValue("@p2", item2.itemTitle);
+                                            c.Parameters.AddWithValue("@p3", item2.tradeAmt);
+                                            c.Parameters.AddWithValue("@p4", item2.alipayNum);
+                                            c.Parameters.AddWithValue("@p5", item2.tradeTime);
+                                            c.Parameters.AddWithValue("@p6", item2.picUrl);
+                                            c.Parameters.AddWithValue("@p7", item2.itemUrl);
+
+                                            c.ExecuteNonQuery();
+                                        }
+                                    }
+                                }
+
+                                // Each page commits on its own, so a failure on page 3 keeps pages 1
+                                // and 2.
+                                xa.Commit();
+                                // With cnt = 120, pages 1 and 2 continue (50 and 100 are below 120),
+                                // and page 3 stops at 150. With cnt = 100, page 2 stops.
+                                if (info.cnt > page * 50)
+                                {
+                                    LoadData(mobile, s, shop, src, src_leval, page + 1, allCookie, addtext);
                                 }
                             }
-
-                            // Each page commits on its own, so a failure on page 3 keeps pages 1
-                            // and 2.
-                            xa.Commit();
-                            // With cnt = 120, pages 1 and 2 continue (50 and 100 are below 120),
-                            // and page 3 stops at 150. With cnt = 100, page 2 stops.
-                            if (info.cnt > page * 50)
+                            catch (Exception ex)
                             {
-                                LoadData(mobile, s, shop, src, src_leval, page + 1, allCookie, addtext);
+                                // The page is rolled back and later pages are never requested. A
+                                // failure of a later page arrives after this page's commit, which
+                                // leaves no transaction to roll back.
+                                addtext(ex.ToString(), MsgType.error, 0);
+                                if (xa.Connection != null)
+                                {
+                                    xa.Rollback();
+                                }
                             }
                         }
-                        catch (Exception ex)
-                        {
-                            // The page is rolled back and later pages are never requested.
-                            addtext(ex.ToString(), MsgType.error, 0);
-                            xa.Rollback();
-                        }
+
                     }
 
+
+                    return;
                 }
-
-
-                return;
-            }
-            catch
-            {
-                System.Threading.Thread.Sleep(100);
-                str_ret = quadabex.Util.HttpUtil.HttpGet(str_url, allCookie);
+                catch
+                {
+                    if (retry > 0)
+                    {
+                        throw;
+                    }
+                    System.Threading.Thread.Sleep(100);
+                }
             }
         }
     }
