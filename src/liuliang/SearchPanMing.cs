@@ -463,11 +463,12 @@ namespace liuliang
 
         private void webBrowser1_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
-            // Only exact URL matches start a search. If the page ends on any other URL, nothing
-            // happens.
+            // Only the home pages start a search. If the page ends on any other URL, the search
+            // ends there and the button comes back.
             switch (e.Url.ToString())
             {
                 case "http://www.tmall.com/":
+                case "https://www.tmall.com/":
                     {
                         // The cookie header is split on ';' and each cookie is added on its own,
                         // because SetCookies takes a comma-separated list.
@@ -483,6 +484,7 @@ namespace liuliang
                         break;
                     }
                 case "http://www.taobao.com/":
+                case "https://www.taobao.com/":
                     {
                         string[] strArray2 = FullWebBrowserCookie.GetCookieInternal(new Uri("http://www.taobao.com"), false).Split(new char[] { ';' });
                         CookieContainer container2 = new CookieContainer();
@@ -494,6 +496,14 @@ namespace liuliang
                         this.search.Start();
                         break;
                     }
+                default:
+                    // Frames finish before the page itself; only the whole page ends the search.
+                    if (webBrowser1.ReadyState == WebBrowserReadyState.Complete)
+                    {
+                        lbmsg.Text = "查询失败：" + e.Url;
+                        btnSearch.Enabled = true;
+                    }
+                    break;
             }
         }
 

@@ -1491,8 +1491,8 @@ TbItem.Pic,
 
         private void webBrowser100_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
-            // Only the exact home page URLs start a search. Frames and other documents that finish
-            // loading are ignored.
+            // Only the exact home page URLs start a search. Frames are ignored; when the page itself
+            // ends on any other URL, the search ends there with a message that getlbmsg returns.
             switch (e.Url.ToString())
             {
                 case "http://www.tmall.com/":
@@ -1524,6 +1524,12 @@ TbItem.Pic,
                     search.allCookie = ssf2;
                     search.Start();
 
+                    break;
+                default:
+                    if (webBrowser100.ReadyState == WebBrowserReadyState.Complete)
+                    {
+                        lbssss = "查询失败：" + e.Url;
+                    }
                     break;
             }
         }

@@ -2,7 +2,8 @@
 // pages, the update/ad file, the data-browse page). Used as the program's http_proxy, it answers
 // each absolute address from a data folder: <data>/<host><path>?<query> when that file exists,
 // else <data>/<host><path>, else 404 (a path ending in / reads index.html). Every answer sets a cookie for its host, and
-// http://liuliang.taobao.com/ redirects to /beta/home.html (the sign-in stands in as signed in).
+// http://liuliang.taobao.com/ redirects to /beta/home.html (the sign-in stands in as signed in);
+// a file <data>/<host><path>.location redirects to the address it holds.
 // Usage: stub-server <data folder> <port>; it prints "listening" once it answers.
 using System;
 using System.IO;
@@ -65,6 +66,11 @@ namespace Stubs
                 }
                 string path = Path.Combine(data, url.Host + url.AbsolutePath);
                 if (path.EndsWith("/")) path += "index.html";
+                if (File.Exists(path + ".location"))
+                {
+                    rsp.Redirect(File.ReadAllText(path + ".location").Trim());
+                    return;
+                }
                 string file = url.Query.Length > 0 && File.Exists(path + url.Query) ? path + url.Query : path;
                 if (!File.Exists(file))
                 {

@@ -56,6 +56,13 @@ namespace liuliang.Tests
             Assert.Equal("宝贝2002在第2页第2个，排名第22名", Command("dress", "", "mobile", "2002"));
         }
 
+        [Fact]
+        public void MainWindowEndsTheSearchWhenTheHomePageGoesElsewhere()
+        {
+            host.Serve("www.taobao.com/index.html.location", "http://login.taobao.com/");
+            Assert.Equal("查询失败：http://login.taobao.com/", Command("dress", "", "pc", "2002"));
+        }
+
         /// <summary>
         /// Fills SearchPanMing as a user would, presses 查询 and waits for the button to come back.
         /// </summary>
@@ -101,6 +108,16 @@ namespace liuliang.Tests
                 Host.Field<RadioButton>(f, "rbWW").Checked = true;
                 Host.Field<TextBox>(f, "txtWW").Text = "七匹狼";
             }));
+        }
+
+        [Fact]
+        public void PanelFollowsTheHomePageToHttpsAndEndsWhenItGoesElsewhere()
+        {
+            host.Serve("www.taobao.com/index.html.location", "https://www.taobao.com/");
+            host.Serve("s.taobao.com/search", TaobaoPage("2002"));
+            Assert.Equal("宝贝2002在第1页第1个，排名第1名", Panel(f => Host.Field<TextBox>(f, "txtItemId").Text = "2002"));
+            host.Serve("www.taobao.com/index.html.location", "http://login.taobao.com/");
+            Assert.Equal("查询失败：http://login.taobao.com/", Panel(f => Host.Field<TextBox>(f, "txtItemId").Text = "2002"));
         }
 
         [Fact]
