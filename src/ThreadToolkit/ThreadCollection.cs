@@ -62,12 +62,14 @@ namespace ThreadToolkit
             for (int i = 0; i < count; i++)
             {
                 // The type must derive from T and have a constructor that matches p. Otherwise 'as
-                // T' gives null or CreateInstance throws.
+                // T' gives null and the object is skipped, or CreateInstance throws.
                 T obj = Activator.CreateInstance(threadOjectType, p) as T;
-                obj.taskNum = i;
 
                 if (obj != null)
+                {
+                    obj.taskNum = i;
                     this.Add(obj);
+                }
             }
         }
 
@@ -78,8 +80,11 @@ namespace ThreadToolkit
         /// </summary>
         private void o_AddTextEvent(string msg, MsgType type, int taskNum)
         {
-            if (addTextHandler != null)
-                addTextHandler(msg, type, taskNum);
+            // A local copy, so a subscriber leaving on another thread cannot null it between the
+            // check and the call.
+            AddTextDelegate handler = addTextHandler;
+            if (handler != null)
+                handler(msg, type, taskNum);
         }
 
         /// <summary>
@@ -102,8 +107,9 @@ namespace ThreadToolkit
             o_AddTextEvent("开始", MsgType.msg, 0);
             foreach (var item in this)
             {
-                // Subscribe before Start so the item's first messages reach the log. Each call to
-                // Start adds one more subscription per item.
+                // Subscribe before Start so the item's first messages reach the log. The earlier
+                // subscription is removed first, so a second Start does not log twice.
+                item.AddTextEvent -= o_AddTextEvent;
                 item.AddTextEvent += o_AddTextEvent;
 
                 item.Start();
