@@ -236,8 +236,10 @@ namespace quadabex
                     lb_msg.Text = msg;
                 };
                 acc = ac;
-                // Invoking through richTextBox1 runs on the same UI thread as Invoke on the form.
-                richTextBox1.Invoke(acc);
+                // Invoked through the form, as above: richTextBox1 sits on the log tab and has no
+                // handle until that tab is shown, and Mono then runs its Invoke on the calling
+                // worker thread.
+                this.Invoke(acc);
 
             }
         }

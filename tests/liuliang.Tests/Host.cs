@@ -32,6 +32,8 @@ namespace liuliang.Tests
         {
             if (ui == null)
             {
+                // A control touched off the UI thread throws, instead of racing Mono's drawing code.
+                Control.CheckForIllegalCrossThreadCalls = true;
                 var ready = new ManualResetEvent(false);
                 var t = new Thread(() => { ui = new Control(); ui.CreateControl(); ready.Set(); Application.Run(); });
                 t.SetApartmentState(ApartmentState.STA);
