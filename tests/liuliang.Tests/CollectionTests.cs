@@ -127,8 +127,8 @@ namespace liuliang.Tests
             SqlUtil.ExecuteNonQuery("insert into Src_info(shopId,theDate) values(1,@p0)", day.AddDays(-1));
             SqlUtil.ExecuteNonQuery("insert into TbItem(ItemId,ShopId) values(101,1)");
             host.Run(() => Host.Field<CheckBox>(form, "cb30day").Checked = true);
-            host.Run(() => form.PastData());
-            host.Run(() => Host.Field<ThreadToolkit.ThreadCollection<ProcessDataNewThread>>(form, "hl").Stop());
+            // stopped in the same UI call, so the worker takes at most one step
+            host.Run(() => { form.PastData(); Host.Field<ThreadToolkit.ThreadCollection<ProcessDataNewThread>>(form, "hl").Stop(); });
             int days = (int)(day - DateTime.Now.Date.AddMonths(-1)).TotalDays + 1;
             Assert.Equal(days * 3 + 1, host.Run(() => Host.Field<ProgressBar>(form, "progressBar1").Maximum));
             // the stopped worker ends after its current step, which reports to the form
