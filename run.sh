@@ -24,6 +24,8 @@ case "${1:-}" in
   build) build ;;
   test)
     build
+    # a crash of the test host ends the run at once, instead of hanging in Mono's crash reporter
+    export MONO_DEBUG=no-gdb-backtrace
     xvfb-run -a -s "-screen 0 1366x768x24" dotnet test -nologo --no-build tests/liuliang.Tests ;;
   start) "$0" with mono bin/liuliang.exe ;;
   with)
