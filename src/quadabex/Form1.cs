@@ -158,12 +158,7 @@ namespace quadabex
 
 
 
-        private static MethodInvoker ft;
-        static Form1()
-        {
-        }
-
-        public static string lbssss = "";
+        public static string searchMsg = "";
         string IsShowAd = "";
         string WebTitle1 = "";
         string WebUrl1 = "";
@@ -199,7 +194,6 @@ namespace quadabex
 
             if (type == MsgType.finishOne)
             {
-                Action acc;
                 Action ac = () =>
                 {
                     lb_msg.Text = msg;
@@ -207,39 +201,34 @@ namespace quadabex
                     richTextBox1.AppendText(string.Format("{0} {1}完成\r\n", DateTime.Now.ToString("HH:mm:ss"), msg));
                     progressBar1.PerformStep();
                 };
-                acc = ac;
 
                 // Invoke blocks the worker thread until the UI has appended the line and stepped
                 // the progress bar, so progress updates keep their order.
-                this.Invoke(acc);
+                this.Invoke(ac);
             }
             //全部的完成
             else if (type == MsgType.finish)
             {
-                Action acc;
                 Action ac = () =>
                 {
                     lb_msg.Text = "数据抓取完成";
                     btnGetData.Enabled = true;
                 };
 
-                acc = ac;
-                this.Invoke(acc);
+                this.Invoke(ac);
             }
             //错误信息
             else if (type == MsgType.error || type == MsgType.msg)
             {
-                Action acc;
                 Action ac = () =>
                 {
                     richTextBox1.AppendText(string.Format("{0} {1}完成\r\n", DateTime.Now.ToString("HH:mm:ss"), msg));
                     lb_msg.Text = msg;
                 };
-                acc = ac;
                 // Invoked through the form, as above: richTextBox1 sits on the log tab and has no
                 // handle until that tab is shown, and Mono then runs its Invoke on the calling
                 // worker thread.
-                this.Invoke(acc);
+                this.Invoke(ac);
 
             }
         }
@@ -462,7 +451,7 @@ namespace quadabex
             }
             if (cmd == "AddKeywordsAttention1111")
             {
-                return AddKeywordsAttention1111(objs);
+                return RemoveKeywordsAttention(objs);
             }
             if (cmd == "Listdata1save")
             {
@@ -477,7 +466,7 @@ namespace quadabex
             }
             if (cmd == "getlbmsg")
             {
-                return lbssss;
+                return searchMsg;
             }
             if (cmd == "GetEndDate")
             {
@@ -705,35 +694,35 @@ select * from (
 ";
             // objs[2] is the page size and defaults to 15; objs[3] is the 1-based page number and
             // defaults to 1.
-            int iminSize = Convert.ToInt32(objs[2].ToString());
-            if (iminSize <= 0)
+            int pageSize = Convert.ToInt32(objs[2].ToString());
+            if (pageSize <= 0)
             {
-                iminSize = 15;
+                pageSize = 15;
             }
 
-            int imaxSize = Convert.ToInt32(objs[3].ToString());
-            if (imaxSize <= 0)
+            int pageNumber = Convert.ToInt32(objs[3].ToString());
+            if (pageNumber <= 0)
             {
-                imaxSize = 1;
+                pageNumber = 1;
             }
 
-            string starNum = "";
-            if (imaxSize == 1)
+            string offset = "";
+            if (pageNumber == 1)
             {
-                starNum = "0";
+                offset = "0";
             }
             else
             {
                 // The offset is (page - 1) * size. Example: page 3 with size 15 starts at row 30.
-                starNum = ((imaxSize - 1) * iminSize).ToString();
+                offset = ((pageNumber - 1) * pageSize).ToString();
             }
 
             sql = sql.Replace("__table1__", (objs[0].ToString() == "mobile" ? "guide_top_mobile" : "guide_top_pc"))
                      .Replace("__table2__", (objs[0].ToString() == "mobile" ? "deal_top_mobile" : "deal_top_pc"))
                      .Replace("__table3__", (objs[0].ToString() == "mobile" ? "2" : "1"))
                      .Replace("__ItemId__", SqlNumber(objs[1]))
-                     .Replace("__minSize__", starNum)
-                     .Replace("__maxSize__", iminSize.ToString())
+                     .Replace("__minSize__", offset)
+                     .Replace("__maxSize__", pageSize.ToString())
                      .Replace("__beginTime__", SqlText(objs[4]))
                      .Replace("__endTime__", SqlText(objs[5]))
                      .Replace("__orderby__", objs[6].ToString().Trim() == "" ? " " : "order by " + SqlName(objs[6].ToString().Trim()))
@@ -831,26 +820,26 @@ SELECT [id]
     limit __minSize__,__maxSize__
 ";
             // Page size and page number are at indexes 4 and 5 here, after the two dates.
-            int iminSize = Convert.ToInt32(objs[4].ToString());
-            if (iminSize <= 0)
+            int pageSize = Convert.ToInt32(objs[4].ToString());
+            if (pageSize <= 0)
             {
-                iminSize = 15;
+                pageSize = 15;
             }
 
-            int imaxSize = Convert.ToInt32(objs[5].ToString());
-            if (imaxSize <= 0)
+            int pageNumber = Convert.ToInt32(objs[5].ToString());
+            if (pageNumber <= 0)
             {
-                imaxSize = 1;
+                pageNumber = 1;
             }
 
-            string starNum = "";
-            if (imaxSize == 1)
+            string offset = "";
+            if (pageNumber == 1)
             {
-                starNum = "0";
+                offset = "0";
             }
             else
             {
-                starNum = ((imaxSize - 1) * iminSize).ToString();
+                offset = ((pageNumber - 1) * pageSize).ToString();
             }
 
             string result = Utility.DataTableToJson(SqlUtil.ExcuteData(sql
@@ -858,8 +847,8 @@ SELECT [id]
                  .Replace("__ItemId__", SqlNumber(objs[1]))
                  .Replace("__beginTime__", SqlText(objs[2]))
                  .Replace("__endTime__", SqlText(objs[3]))
-                 .Replace("__minSize__", starNum.ToString())
-                 .Replace("__maxSize__", iminSize.ToString())
+                 .Replace("__minSize__", offset)
+                 .Replace("__maxSize__", pageSize.ToString())
                 ), true, "SingleRowDes").ToString();
             return result;
         }
@@ -1093,18 +1082,18 @@ from (
                 return "-999999";
             }
             // Only "pc" maps to 1; every other value maps to 2.
-            string dataType1 = (objs[0].ToString() == "pc" ? "1" : "2");
+            string dataType = (objs[0].ToString() == "pc" ? "1" : "2");
             string itemId = objs[1].ToString();
-            //strings  (靛蓝裙子连衣裙欧洲站口服液▣px夏▣欧珠宝饰品四石)
-            string strings = HttpUtility.UrlDecode(objs[2].ToString());
+            //keywords  (靛蓝裙子连衣裙欧洲站口服液▣px夏▣欧珠宝饰品四石)
+            string keywords = HttpUtility.UrlDecode(objs[2].ToString());
             string isFocus = objs[3].ToString();
 
-            if (!string.IsNullOrEmpty(strings))
+            if (!string.IsNullOrEmpty(keywords))
             {
                 // Each keyword gets its own row. Sending the same keyword again inserts a second
                 // row.
-                string[] dd = strings.Split(new char[] { '▣' });
-                foreach (string d in dd)
+                string[] keywordList = keywords.Split(new char[] { '▣' });
+                foreach (string keyword in keywordList)
                 {
                     string sql = @"
 insert into tblFocusOnKeyWords(addTime,itemId,keyword,isfocus,dataType) values('__datetime__',@p0,@p1,@p2,@p3); select 1;
@@ -1112,7 +1101,7 @@ insert into tblFocusOnKeyWords(addTime,itemId,keyword,isfocus,dataType) values('
                     // Only the timestamp is formatted into the SQL text. Item id, keyword, focus
                     // flag and type are bound as parameters.
                     SqlUtil.ExecuteScalar(sql.Replace("__datetime__", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")),
-                        Convert.ToInt64(itemId), d, Convert.ToInt32(isFocus), Convert.ToInt32(dataType1));
+                        Convert.ToInt64(itemId), keyword, Convert.ToInt32(isFocus), Convert.ToInt32(dataType));
                 }
             }
 
@@ -1124,27 +1113,27 @@ insert into tblFocusOnKeyWords(addTime,itemId,keyword,isfocus,dataType) values('
         /// </summary>
         /// <param name="objs"></param>
         /// <returns></returns>
-        private string AddKeywordsAttention1111(params object[] objs)
+        private string RemoveKeywordsAttention(params object[] objs)
         {
             if (objs.Length < 2)
             {
                 return "-999999";
             }
-            string dataType1 = (objs[0].ToString() == "pc" ? "1" : "2");
+            string dataType = (objs[0].ToString() == "pc" ? "1" : "2");
             string itemId = objs[1].ToString();
-            //strings  (靛蓝裙子连衣裙欧洲站口服液▣px夏▣欧珠宝饰品四石)
-            string strings = HttpUtility.UrlDecode(objs[2].ToString());
-            if (!string.IsNullOrEmpty(strings))
+            //keywords  (靛蓝裙子连衣裙欧洲站口服液▣px夏▣欧珠宝饰品四石)
+            string keywords = HttpUtility.UrlDecode(objs[2].ToString());
+            if (!string.IsNullOrEmpty(keywords))
             {
-                string[] dd = strings.Split(new char[] { '▣' });
-                foreach (string d in dd)
+                string[] keywordList = keywords.Split(new char[] { '▣' });
+                foreach (string keyword in keywordList)
                 {
                     string sql = @"
 delete from  tblFocusOnKeyWords where itemId=@p0 and keyword=@p1 and dataType=@p2; select 1;
             ";
                     // This removes every focus row for that item, keyword and type, whatever its
                     // isfocus value.
-                    SqlUtil.ExecuteScalar(sql, Convert.ToInt64(itemId), d, Convert.ToInt32(dataType1));
+                    SqlUtil.ExecuteScalar(sql, Convert.ToInt64(itemId), keyword, Convert.ToInt32(dataType));
                 }
             }
 
@@ -1456,9 +1445,9 @@ TbItem.Pic,
                 return;
             }
 
-            ModitorIds sYitem = new ModitorIds(s.id,s.shopName);
+            ModitorIds ids = new ModitorIds(s.id,s.shopName);
 
-            sYitem.ShowDialog();
+            ids.ShowDialog();
         }
 
 
@@ -1500,37 +1489,37 @@ TbItem.Pic,
                 case "http://www.tmall.com/":
                 case "https://www.tmall.com/":
 
-                    string[] cookie7 = FullWebBrowserCookie.GetCookieInternal(new Uri("http://www.tmall.com"), false).Split(';');
-                    CookieContainer ssf = new CookieContainer();
-                    foreach (var item in cookie7)
+                    string[] tmallCookies = FullWebBrowserCookie.GetCookieInternal(new Uri("http://www.tmall.com"), false).Split(';');
+                    CookieContainer tmallContainer = new CookieContainer();
+                    foreach (var item in tmallCookies)
                     {
-                        ssf.SetCookies(new Uri("http://www.tmall.com"), item);
+                        tmallContainer.SetCookies(new Uri("http://www.tmall.com"), item);
                     }
 
                     // The search receives cookies only for the site that actually loaded, which
                     // may be the tmall page if the browser was redirected.
-                    search.allCookie = ssf;
+                    search.allCookie = tmallContainer;
                     search.Start();
 
                     break;
                 case "http://www.taobao.com/":
                 case "https://www.taobao.com/":
 
-                    string[] cookie77 = FullWebBrowserCookie.GetCookieInternal(new Uri("http://www.taobao.com"), false).Split(';');
-                    CookieContainer ssf2 = new CookieContainer();
-                    foreach (var item in cookie77)
+                    string[] taobaoCookies = FullWebBrowserCookie.GetCookieInternal(new Uri("http://www.taobao.com"), false).Split(';');
+                    CookieContainer taobaoContainer = new CookieContainer();
+                    foreach (var item in taobaoCookies)
                     {
-                        ssf2.SetCookies(new Uri("http://www.taobao.com"), item);
+                        taobaoContainer.SetCookies(new Uri("http://www.taobao.com"), item);
                     }
 
-                    search.allCookie = ssf2;
+                    search.allCookie = taobaoContainer;
                     search.Start();
 
                     break;
                 default:
                     if (webBrowser100.ReadyState == WebBrowserReadyState.Complete)
                     {
-                        lbssss = "查询失败：" + e.Url;
+                        searchMsg = "查询失败：" + e.Url;
                     }
                     break;
             }
@@ -1597,7 +1586,7 @@ TbItem.Pic,
         private void search_AddTextEvent(string msg, MsgType type, int threadNum)
         {
             // The message is only stored; the page polls it through the "getlbmsg" command.
-            lbssss = msg;
+            searchMsg = msg;
         }
 
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

@@ -33,10 +33,10 @@ namespace liuliang.Tests
 
         string Command(params object[] args)
         {
-            Form1.lbssss = "";
+            Form1.searchMsg = "";
             var form = host.Open();
             Assert.Equal("正在执行", host.Run(() => form.getWinFormData("btnSearch_Click", args)));
-            Host.WaitFor(() => Form1.lbssss.Contains("排名") || Form1.lbssss.Contains("没有") || Form1.lbssss.Contains("失败"));
+            Host.WaitFor(() => Form1.searchMsg.Contains("排名") || Form1.searchMsg.Contains("没有") || Form1.searchMsg.Contains("失败"));
             return host.Run(() => form.getWinFormData("getlbmsg"));
         }
 
