@@ -285,15 +285,11 @@ namespace liuliang
             this.groupBox2.TabStop = false;
             this.groupBox2.Text = "搜索源";
             this.numericUpDown1.Location = new Point(0x4e, 0x4f);
-            int[] bits = new int[4];
-            bits[0] = 1;
-            this.numericUpDown1.Minimum = new decimal(bits);
+            this.numericUpDown1.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
             this.numericUpDown1.Name = "numericUpDown1";
             this.numericUpDown1.Size = new Size(120, 0x15);
             this.numericUpDown1.TabIndex = 8;
-            bits = new int[4];
-            bits[0] = 5;
-            this.numericUpDown1.Value = new decimal(bits);
+            this.numericUpDown1.Value = new decimal(new int[] { 5, 0, 0, 0 });
             this.label3.AutoSize = true;
             this.label3.Location = new Point(15, 0x4f);
             this.label3.Name = "label3";
@@ -472,11 +468,11 @@ namespace liuliang
                     {
                         // The cookie header is split on ';' and each cookie is added on its own,
                         // because SetCookies takes a comma-separated list.
-                        string[] strArray = FullWebBrowserCookie.GetCookieInternal(new Uri("http://www.tmall.com"), false).Split(new char[] { ';' });
+                        string[] cookies = FullWebBrowserCookie.GetCookieInternal(new Uri("http://www.tmall.com"), false).Split(new char[] { ';' });
                         CookieContainer container = new CookieContainer();
-                        foreach (string str in strArray)
+                        foreach (string cookie in cookies)
                         {
-                            container.SetCookies(new Uri("http://www.tmall.com"), str);
+                            container.SetCookies(new Uri("http://www.tmall.com"), cookie);
                         }
                         // Cookies must be set before Start so the search requests carry them.
                         this.search.allCookie = container;
@@ -486,13 +482,13 @@ namespace liuliang
                 case "http://www.taobao.com/":
                 case "https://www.taobao.com/":
                     {
-                        string[] strArray2 = FullWebBrowserCookie.GetCookieInternal(new Uri("http://www.taobao.com"), false).Split(new char[] { ';' });
-                        CookieContainer container2 = new CookieContainer();
-                        foreach (string str2 in strArray2)
+                        string[] cookies = FullWebBrowserCookie.GetCookieInternal(new Uri("http://www.taobao.com"), false).Split(new char[] { ';' });
+                        CookieContainer container = new CookieContainer();
+                        foreach (string cookie in cookies)
                         {
-                            container2.SetCookies(new Uri("http://www.taobao.com"), str2);
+                            container.SetCookies(new Uri("http://www.taobao.com"), cookie);
                         }
-                        this.search.allCookie = container2;
+                        this.search.allCookie = container;
                         this.search.Start();
                         break;
                     }
