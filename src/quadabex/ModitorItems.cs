@@ -12,12 +12,12 @@ namespace quadabex
     {
         private Button btnClose;
         private IContainer components;
-        private quadabex.MFControls.ItemShop itemIds1;
-        private quadabex.MFControls.ItemShop itemIds2;
-        private quadabex.MFControls.ItemShop itemIds3;
-        private quadabex.MFControls.ItemShop itemIds4;
-        private quadabex.MFControls.ItemShop itemIds5;
-        private quadabex.MFControls.ItemShop itemIds6;
+        private quadabex.MFControls.ItemShop itemShop1;
+        private quadabex.MFControls.ItemShop itemShop2;
+        private quadabex.MFControls.ItemShop itemShop3;
+        private quadabex.MFControls.ItemShop itemShop4;
+        private quadabex.MFControls.ItemShop itemShop5;
+        private quadabex.MFControls.ItemShop itemShop6;
         private Label label1;
 
         /// <summary>
@@ -27,12 +27,12 @@ namespace quadabex
         public ModitorItems()
         {
             this.InitializeComponent();
-            this.itemIds1.SetNum(1);
-            this.itemIds2.SetNum(2);
-            this.itemIds3.SetNum(3);
-            this.itemIds4.SetNum(4);
-            this.itemIds5.SetNum(5);
-            this.itemIds6.SetNum(6);
+            this.itemShop1.SetNum(1);
+            this.itemShop2.SetNum(2);
+            this.itemShop3.SetNum(3);
+            this.itemShop4.SetNum(4);
+            this.itemShop5.SetNum(5);
+            this.itemShop6.SetNum(6);
             this.LoadData();
         }
 
@@ -55,12 +55,12 @@ namespace quadabex
         {
             this.label1 = new Label();
             this.btnClose = new Button();
-            this.itemIds6 = new quadabex.MFControls.ItemShop();
-            this.itemIds5 = new quadabex.MFControls.ItemShop();
-            this.itemIds4 = new quadabex.MFControls.ItemShop();
-            this.itemIds3 = new quadabex.MFControls.ItemShop();
-            this.itemIds2 = new quadabex.MFControls.ItemShop();
-            this.itemIds1 = new quadabex.MFControls.ItemShop();
+            this.itemShop6 = new quadabex.MFControls.ItemShop();
+            this.itemShop5 = new quadabex.MFControls.ItemShop();
+            this.itemShop4 = new quadabex.MFControls.ItemShop();
+            this.itemShop3 = new quadabex.MFControls.ItemShop();
+            this.itemShop2 = new quadabex.MFControls.ItemShop();
+            this.itemShop1 = new quadabex.MFControls.ItemShop();
             base.SuspendLayout();
             this.label1.AutoSize = true;
             this.label1.ForeColor = Color.Red;
@@ -76,39 +76,39 @@ namespace quadabex
             this.btnClose.Text = "关闭";
             this.btnClose.UseVisualStyleBackColor = true;
             this.btnClose.Click += new EventHandler(this.btnClose_Click);
-            this.itemIds6.Location = new Point(3, 0x15d);
-            this.itemIds6.Name = "itemIds6";
-            this.itemIds6.Size = new Size(0x18a, 0x37);
-            this.itemIds6.TabIndex = 9;
-            this.itemIds5.Location = new Point(3, 280);
-            this.itemIds5.Name = "itemIds5";
-            this.itemIds5.Size = new Size(0x18a, 0x37);
-            this.itemIds5.TabIndex = 8;
-            this.itemIds4.Location = new Point(3, 0xd9);
-            this.itemIds4.Name = "itemIds4";
-            this.itemIds4.Size = new Size(0x18a, 0x37);
-            this.itemIds4.TabIndex = 7;
-            this.itemIds3.Location = new Point(3, 0x94);
-            this.itemIds3.Name = "itemIds3";
-            this.itemIds3.Size = new Size(0x18a, 0x37);
-            this.itemIds3.TabIndex = 6;
-            this.itemIds2.Location = new Point(3, 0x58);
-            this.itemIds2.Name = "itemIds2";
-            this.itemIds2.Size = new Size(0x18a, 0x37);
-            this.itemIds2.TabIndex = 5;
-            this.itemIds1.Location = new Point(3, 0x19);
-            this.itemIds1.Name = "itemIds1";
-            this.itemIds1.Size = new Size(0x18a, 0x37);
-            this.itemIds1.TabIndex = 4;
+            this.itemShop6.Location = new Point(3, 0x15d);
+            this.itemShop6.Name = "itemShop6";
+            this.itemShop6.Size = new Size(0x18a, 0x37);
+            this.itemShop6.TabIndex = 9;
+            this.itemShop5.Location = new Point(3, 280);
+            this.itemShop5.Name = "itemShop5";
+            this.itemShop5.Size = new Size(0x18a, 0x37);
+            this.itemShop5.TabIndex = 8;
+            this.itemShop4.Location = new Point(3, 0xd9);
+            this.itemShop4.Name = "itemShop4";
+            this.itemShop4.Size = new Size(0x18a, 0x37);
+            this.itemShop4.TabIndex = 7;
+            this.itemShop3.Location = new Point(3, 0x94);
+            this.itemShop3.Name = "itemShop3";
+            this.itemShop3.Size = new Size(0x18a, 0x37);
+            this.itemShop3.TabIndex = 6;
+            this.itemShop2.Location = new Point(3, 0x58);
+            this.itemShop2.Name = "itemShop2";
+            this.itemShop2.Size = new Size(0x18a, 0x37);
+            this.itemShop2.TabIndex = 5;
+            this.itemShop1.Location = new Point(3, 0x19);
+            this.itemShop1.Name = "itemShop1";
+            this.itemShop1.Size = new Size(0x18a, 0x37);
+            this.itemShop1.TabIndex = 4;
             base.AutoScaleDimensions = new SizeF(6f, 12f);
             base.AutoScaleMode = AutoScaleMode.Font;
             base.ClientSize = new Size(0x1a8, 0x1ef);
-            base.Controls.Add(this.itemIds6);
-            base.Controls.Add(this.itemIds5);
-            base.Controls.Add(this.itemIds4);
-            base.Controls.Add(this.itemIds3);
-            base.Controls.Add(this.itemIds2);
-            base.Controls.Add(this.itemIds1);
+            base.Controls.Add(this.itemShop6);
+            base.Controls.Add(this.itemShop5);
+            base.Controls.Add(this.itemShop4);
+            base.Controls.Add(this.itemShop3);
+            base.Controls.Add(this.itemShop2);
+            base.Controls.Add(this.itemShop1);
             base.Controls.Add(this.btnClose);
             base.Controls.Add(this.label1);
             base.Icon = liuliang.Properties.Resources._1;
@@ -130,27 +130,27 @@ namespace quadabex
             // Only the first six shops are shown; slots without a row stay empty.
             if (m.Rows.Count>0)
             {
-                this.itemIds1.SetValue(m.Rows[0]["id"].ToString(), m.Rows[0]["shopName"].ToString());
+                this.itemShop1.SetValue(m.Rows[0]["id"].ToString(), m.Rows[0]["shopName"].ToString());
             }
             if (m.Rows.Count>1)
             {
-                this.itemIds2.SetValue(m.Rows[1]["id"].ToString(), m.Rows[1]["shopName"].ToString());
+                this.itemShop2.SetValue(m.Rows[1]["id"].ToString(), m.Rows[1]["shopName"].ToString());
             }
             if (m.Rows.Count>2)
             {
-                this.itemIds3.SetValue(m.Rows[2]["id"].ToString(), m.Rows[2]["shopName"].ToString());
+                this.itemShop3.SetValue(m.Rows[2]["id"].ToString(), m.Rows[2]["shopName"].ToString());
             }
             if (m.Rows.Count>3)
             {
-                this.itemIds4.SetValue(m.Rows[3]["id"].ToString(), m.Rows[3]["shopName"].ToString());
+                this.itemShop4.SetValue(m.Rows[3]["id"].ToString(), m.Rows[3]["shopName"].ToString());
             }
             if (m.Rows.Count>4)
             {
-                this.itemIds5.SetValue(m.Rows[4]["id"].ToString(), m.Rows[4]["shopName"].ToString());
+                this.itemShop5.SetValue(m.Rows[4]["id"].ToString(), m.Rows[4]["shopName"].ToString());
             }
             if (m.Rows.Count>5)
             {
-                this.itemIds6.SetValue(m.Rows[5]["id"].ToString(), m.Rows[5]["shopName"].ToString());
+                this.itemShop6.SetValue(m.Rows[5]["id"].ToString(), m.Rows[5]["shopName"].ToString());
             }
         }
     }

@@ -71,14 +71,14 @@ namespace liuliang.Tests
 
                 host.WithDialogs(open, d => Later(d, () =>
                 {
-                    Save(d, "itemIds2", "新门店");
+                    Save(d, "itemShop2", "新门店");
                     Host.Field<Button>(d, "btnClose").PerformClick();
                 }));
                 Assert.Equal(new[] { "默认门店", "新门店" }, shops());
 
                 host.WithDialogs(open, d => Later(d, () =>
                 {
-                    Save(d, "itemIds2", null);
+                    Save(d, "itemShop2", null);
                     Host.Field<Button>(d, "btnClose").PerformClick();
                 }));
                 Assert.Equal(new[] { "默认门店" }, shops());
