@@ -64,7 +64,7 @@ namespace liuliang.Domain
                         using (var conn = SqlUtil.GetConn())
                         {
                             conn.Open();
-                            var xa = conn.BeginTransaction();
+                            var trans = conn.BeginTransaction();
                             try
                             {
                                 // This delete shares page 1's transaction, so if page 1 fails the old
@@ -72,7 +72,7 @@ namespace liuliang.Domain
                                 // only; the schema's ON DELETE CASCADE takes their order lines.
                                 if (page == 1)
                                 {
-                                    SqlUtil.ExecuteNonQuery(conn, xa,
+                                    SqlUtil.ExecuteNonQuery(conn, trans,
                                         "delete from order_info where shop_id=@p0 AND thedate=@p1 AND srcId=@p2 AND isMobile=@p3",
                                         shop, s, src, mobile ? 1 : 0);
 
@@ -81,7 +81,6 @@ namespace liuliang.Domain
 
                                 foreach (var item in info.res)
                                 {
-                                    var xb=xa;
                                     string sql = @"INSERT INTO [order_info]([orderId]
     		,[thedate]
     		,[srcId]
@@ -90,7 +89,7 @@ namespace liuliang.Domain
     		,[alipayNum]
     		,[shop_id],isMobile)
     	VALUES(@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7)";
-                                    using (var c = new System.Data.SQLite.SQLiteCommand(sql, conn, xb))
+                                    using (var c = new System.Data.SQLite.SQLiteCommand(sql, conn, trans))
                                     {
                                         c.Parameters.AddWithValue("@p0", item.orderId);
                                         c.Parameters.AddWithValue("@p1", s);
@@ -108,7 +107,6 @@ namespace liuliang.Domain
                                     }
                                     foreach (var item2 in item.children)
                                     {
-                                        var x_d = xa;
                                         string sql2 = @"INSERT INTO [order_detail]
     		([orderId]
     		,[auctionId]
@@ -120,7 +118,7 @@ namespace liuliang.Domain
     		,[itemUrl])
     	VALUES(@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7)";
 
-                                        using (var c = new System.Data.SQLite.SQLiteCommand(sql2, conn, x_d))
+                                        using (var c = new System.Data.SQLite.SQLiteCommand(sql2, conn, trans))
                                         {
                                             c.Parameters.AddWithValue("@p0", item2.orderId);
                                             c.Parameters.AddWithValue("@p1", item2.auctionId);
@@ -139,7 +137,7 @@ namespace liuliang.Domain
 
                                 // Each page commits on its own, so a failure on page 3 keeps pages 1
                                 // and 2.
-                                xa.Commit();
+                                trans.Commit();
                                 // With cnt = 120, pages 1 and 2 continue (50 and 100 are below 120),
                                 // and page 3 stops at 150. With cnt = 100, page 2 stops.
                                 if (info.cnt > page * 50)
@@ -153,9 +151,9 @@ namespace liuliang.Domain
                                 // failure of a later page arrives after this page's commit, which
                                 // leaves no transaction to roll back.
                                 addtext(ex.ToString(), MsgType.error, 0);
-                                if (xa.Connection != null)
+                                if (trans.Connection != null)
                                 {
-                                    xa.Rollback();
+                                    trans.Rollback();
                                 }
                             }
                         }
