@@ -30,7 +30,7 @@ namespace quadabex.Util
         /// </summary>
         public static Encoding GBK = Encoding.GetEncoding("GBK") ;
 
-        public static Encoding UFT_8 = Encoding.UTF8;
+        public static Encoding UTF_8 = Encoding.UTF8;
 
         public static string PostData(string url,string data,CookieContainer c,Encoding e)
         { 

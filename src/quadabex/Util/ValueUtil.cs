@@ -51,7 +51,7 @@ namespace quadabex.Util
         /// <returns></returns>
         public static Dictionary<string, string> GetMofangParams(string url)
         {
-            Dictionary<string, string> reslut = new Dictionary<string, string>();
+            Dictionary<string, string> result = new Dictionary<string, string>();
             // Splits on both '/' and '|'; only pieces of the form key:value are kept, e.g.
             // "a:1|b:2" gives {a=1, b=2}.
             string[] items = url.Split(new char[] { '/', '|' }, StringSplitOptions.RemoveEmptyEntries);
@@ -62,11 +62,11 @@ namespace quadabex.Util
                 if (v.Length == 2)
                 {
                     // Add throws if the same key appears twice.
-                    reslut.Add(v[0], v[1]);
+                    result.Add(v[0], v[1]);
                 }
             }
 
-            return reslut;
+            return result;
         }
 
       
