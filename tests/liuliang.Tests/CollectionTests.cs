@@ -10,7 +10,7 @@ using Xunit;
 namespace liuliang.Tests
 {
     /// <summary>
-    /// J5 collection, through PastData as the program joins it, against the stand-in server.
+    /// Collection, through PastData as the program joins it, against the stand-in server.
     /// </summary>
     public class CollectionTests : IDisposable
     {

@@ -9,7 +9,7 @@ using Xunit;
 namespace liuliang.Tests
 {
     /// <summary>
-    /// J2 the shops dialog and J3 the items dialog, as Form1 opens them.
+    /// The shops dialog and the items dialog, as Form1 opens them.
     /// </summary>
     public class DialogTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace liuliang.Tests
 {
     /// <summary>
-    /// J12 the account-service client against the stand-in service, which always refuses.
+    /// The account-service client against the stand-in service, which always refuses.
     /// </summary>
     public class LicenceTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace liuliang.Tests
 {
     /// <summary>
-    /// J6 report queries, J7 writes and J8 delisting time, through the getWinFormData of the
+    /// Report queries, writes and the delisting time, through the getWinFormData of the
     /// program's Form1, over two items' keyword, deal and all/pc/wireless rows.
     /// </summary>
     public class ReportTests : IDisposable

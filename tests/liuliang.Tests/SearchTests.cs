@@ -7,7 +7,7 @@ using Xunit;
 namespace liuliang.Tests
 {
     /// <summary>
-    /// J9 rank search from the main window's command and J10 the SearchPanMing form, against
+    /// Rank search from the main window's command and from the SearchPanMing form, against
     /// result pages the test writes.
     /// </summary>
     public class SearchTests : IDisposable

@@ -8,7 +8,7 @@ using Xunit;
 namespace liuliang.Tests
 {
     /// <summary>
-    /// J4 sign-in, J1's update and ad check, J11 clearing the browser's cookies.
+    /// Sign-in, the update and ad check at start, and clearing the browser's cookies.
     /// </summary>
     public class SignInTests
     {
